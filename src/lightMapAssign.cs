@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class lightMapAssign : MonoBehaviour {
+
+	public GameObject prefab; // prefab index for light map assignment
+
+	/// <summary>
+	/// Copies lightmap data from the prefab's Renderer; both objects need a Renderer.
+	/// </summary>
+	void Start () // just assign only ( not world static but sill for indexing that will count in realtime)
+	{
+		Renderer rendererFormPrefab = prefab.GetComponent<Renderer>();
+
+		// lightMapIndex is read but never assigned to this renderer, so only the realtime index
+		// and scale/offset are copied.
+		int lightMapIndex = rendererFormPrefab.lightmapIndex; // atlas index
+		Vector4 lightMapScaleOffset = rendererFormPrefab.lightmapScaleOffset; // starting position
+		int realtimeLightmapIndex = rendererFormPrefab.realtimeLightmapIndex; // the equaton to assigning the atlas
+
+		Renderer rendererFormGo = gameObject.GetComponent<Renderer>();
+		rendererFormGo.realtimeLightmapIndex = realtimeLightmapIndex;
+		rendererFormGo.lightmapScaleOffset = lightMapScaleOffset;
+	}
+}
