@@ -11,13 +11,12 @@ public class lightMapAssign : MonoBehaviour {
 	{
 		Renderer rendererFormPrefab = prefab.GetComponent<Renderer>();
 
-		// lightMapIndex is read but never assigned to this renderer, so only the realtime index
-		// and scale/offset are copied.
 		int lightMapIndex = rendererFormPrefab.lightmapIndex; // atlas index
 		Vector4 lightMapScaleOffset = rendererFormPrefab.lightmapScaleOffset; // starting position
 		int realtimeLightmapIndex = rendererFormPrefab.realtimeLightmapIndex; // the equaton to assigning the atlas
 
 		Renderer rendererFormGo = gameObject.GetComponent<Renderer>();
+		rendererFormGo.lightmapIndex = lightMapIndex;
 		rendererFormGo.realtimeLightmapIndex = realtimeLightmapIndex;
 		rendererFormGo.lightmapScaleOffset = lightMapScaleOffset;
 	}
