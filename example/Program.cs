@@ -13,16 +13,16 @@ public static class Program
     public static void Main()
     {
         Start(0);
+        Engine.Step(1 / Engine.FrameRate);
         Console.WriteLine("Commands: wait S, tap NAME, toggle NAME, tilt X, slide X Z, show");
         string line;
         while ((line = Console.ReadLine()) != null) Command(line);
     }
 
-    public static void Start(int buildIndex) // the scene list of the build, then the first frame
+    public static void Start(int buildIndex) // the scene list of the build, then the scene
     {
         Engine.Scenes = new Action[] { Loader, Menu, Level };
         Engine.Start(buildIndex);
-        Engine.Step(1 / Engine.FrameRate);
     }
 
     public static void Command(string line)
