@@ -40,8 +40,8 @@ public static class Program
                 if (button != null && button.interactable) button.onClick.Invoke(); // a locked button does nothing
                 break;
             case "toggle":
-                Toggle toggle = target.GetComponent<Toggle>();
-                toggle.isOn = !toggle.isOn;
+                Toggle toggle = target == null ? null : target.GetComponent<Toggle>();
+                if (toggle != null) toggle.isOn = !toggle.isOn;
                 break;
             case "tilt":
                 Input.acceleration = new Vector3(Number(word[1]), 0, 0);

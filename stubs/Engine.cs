@@ -68,7 +68,7 @@ namespace UnityEngine
             }
             foreach (MonoBehaviour b in Behaviours())
             {
-                if (b.awake || !b.gameObject.activeInHierarchy) continue;
+                if (b.awake || b.Dead || !b.gameObject.activeInHierarchy) continue;
                 b.awake = true;
                 Call(b, "Awake");
                 if (!b.Dead && b.enabled && b.gameObject.activeInHierarchy) Call(b, "OnEnable"); // not when Awake switched it off
