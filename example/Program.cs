@@ -64,11 +64,15 @@ public static class Program
     {
         if (!item.gameObject.activeSelf) return;
         string line = indent + item.name;
-        if (item.GetComponent<Text>() != null) line += " text \"" + item.GetComponent<Text>().text.Trim() + "\"";
-        if (item.GetComponent<Image>() != null) line += " sprite " + item.GetComponent<Image>().sprite?.name;
-        if (item.GetComponent<Toggle>() != null) line += item.GetComponent<Toggle>().isOn ? " on" : " off";
-        if (item.GetComponent<Button>() != null) line += item.GetComponent<Button>().interactable ? " button" : " button (not interactable)";
+        Text text = item.GetComponent<Text>();
+        Image image = item.GetComponent<Image>();
+        Toggle toggle = item.GetComponent<Toggle>();
+        Button button = item.GetComponent<Button>();
         Animator animator = item.GetComponent<Animator>();
+        if (text != null) line += " text \"" + text.text.Trim() + "\"";
+        if (image != null) line += " sprite " + image.sprite?.name;
+        if (toggle != null) line += toggle.isOn ? " on" : " off";
+        if (button != null) line += button.interactable ? " button" : " button (not interactable)";
         if (animator != null) line += " hide " + animator.GetBool("hide") + " show " + animator.GetBool("show");
         Console.WriteLine(line);
         foreach (Transform child in item) Show(child, indent + "  ");
