@@ -43,16 +43,23 @@ public class Ad : MonoBehaviour
     {
     }
 
+    void OnEnable()
+    {
+        if (LM) Start(); // on a resume, ask again for the ad that OnDisable released
+    }
+
     void OnDisable()
     {
         // The handlers are static, so they are removed here to stop them firing after this
-        // component is disabled.
+        // component is disabled, and the shared ad goes with them, so the next request makes a
+        // new one with its handlers.
         if (interstitial != null)
         {
             interstitial.OnAdOpening -= Interstitial_OnAdOpening;
             interstitial.OnAdClosed -= Interstitial_OnAdClosed;
             interstitial.OnAdLoaded -= Interstitial_OnAdLoaded;
             interstitial.OnAdFailedToLoad -= Interstitial_OnAdFailedToLoad;
+            interstitial = null;
         }
     }
 

@@ -224,6 +224,14 @@ public class GameTests
         Ad.ShowInterstitial();
         Assert.NotSame(first, Ad.interstitial); // closing it asked for the next
         Assert.True(Ad.interstitial.IsLoaded());
+
+        Ad ad = Find<Ad>();
+        ad.enabled = false;
+        ad.enabled = true;
+        first = Ad.interstitial;
+        Assert.True(first.IsLoaded()); // asked again on resume
+        Ad.ShowInterstitial();
+        Assert.NotSame(first, Ad.interstitial); // closing still asks for the next
     }
 
     [Fact]
